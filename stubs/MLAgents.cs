@@ -1,4 +1,4 @@
-// Stand-in for the ML-Agents package: no trainer, decisions come from Heuristic.
+// Stand-in for the ML-Agents package: no trainer, Heuristic decides.
 using UnityEngine;
 using Unity.MLAgents.Actuators;
 using Unity.MLAgents.Sensors;

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine: a plain scene and physics.
+// Stand-in for the Unity engine.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -25,6 +25,7 @@ public class SceneTests
     public void EpisodeStart()
     {
         var p = agent.target.transform.position;
+        Assert.Equal(new Vector3(20, 10, 0), agent.transform.position);
         Assert.True(p.x >= -25 && p.x <= -10 && p.y >= 5 && p.y < 20 && p.z >= -7.5 && p.z <= 7.5);
         Assert.Equal(Vector3.zero, agent.GetComponent<Rigidbody>().velocity);
     }
