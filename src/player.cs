@@ -118,11 +118,11 @@ public class player : Agent
     void Update()
     {
         // drone moves
-        Vector3 earth_gravity = Vector3.zero;
-        earth_gravity.x = Random.Range(-1.0f,1.0f);
-        earth_gravity.z = Random.Range(-1.0f,1.0f);
+        Vector3 drift = Vector3.zero;
+        drift.x = Random.Range(-1.0f,1.0f);
+        drift.z = Random.Range(-1.0f,1.0f);
         float forceHere = 15f;
-        rBody.AddForce(earth_gravity * forceHere);
+        rBody.AddForce(drift * forceHere);
     
         posClamp();
     }
