@@ -8,7 +8,7 @@ public class bulletControl : MonoBehaviour
     void Start()
     {
         // The force is applied once, on spawn, so the bullet then flies on momentum alone.
-        GetComponent<Rigidbody>().AddForce(transform.forward * 1 * bulletForceMultiplier);
+        GetComponent<Rigidbody>().AddForce(transform.forward * bulletForceMultiplier);
     }
 
     // Update is called once per frame

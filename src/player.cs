@@ -54,10 +54,10 @@ public class player : Agent
         controlSignal.y = actionBuffers.ContinuousActions[1]*2.0f;
         controlSignal.z = actionBuffers.ContinuousActions[2]*2.0f ; 
         RaycastHit hit;
-        Ray ray = new Ray(transform.position, (controlSignal));
+        Ray ray = new Ray(transform.position, controlSignal);
         // Hits past 50 units, and misses, give no reward and no debug ray.
         if (Physics.Raycast(ray, out hit, 50)) {
-            if ((hit.collider.gameObject.tag == "target") ){
+            if (hit.collider.gameObject.tag == "target") {
                 
                 Debug.Log("HIT");
                 hit_count += 1;
